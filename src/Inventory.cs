@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Static eight-slot store whose indices match InventorySlots. After Awake, an empty slot holds the
+/// shared Empty visual rather than null.
+/// </summary>
+public class Inventory : MonoBehaviour
+{
+    public static string _emptyName = "Empty";
+
+    private static Visuals[] _inventory = new Visuals[8];
+
+    private static GameObject _takableObgects;
+
+    private static Visuals _empty;
+
+    private static Inventory instance;
+    public static Inventory Instance => instance;
+
+    private void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        // Each Awake refills every slot with Empty. VisualHandler.Instance must already be set
+        // when this runs.
+        _empty = VisualHandler.Instance.GetVisualsFromName(_emptyName);
+        for (int i = 0; i < _inventory.Length; i++)
+        {
+            _inventory[i] = _empty;
+        }
+    }
+
+    public static void SetTakable(GameObject takableObgect)
+    {
+        _takableObgects = takableObgect;
+    }
+
+    public static void Remove()
+    {
+        int numberOfRemoveItem = InventorySlots.CurrentSelectedNumber;
+        Visuals visual = _inventory[numberOfRemoveItem];
+
+        // Removing from an empty selected slot does nothing.
+        if (visual == _empty)
+        {
+            return;
+        }
+        _inventory.SetValue(_empty, numberOfRemoveItem);
+        InventorySlots.ReleaseSlot(numberOfRemoveItem);
+        visual.GetGunPrefab(PlayerController.Instance.transform, _takableObgects);
+    }
+
+    public static bool Add(Visuals item)
+    {
+        int freeSlotNumber = InventorySlots.FirstFreeSlot();
+        // -1 means all eight slots are taken, so the item is not stored and false is returned.
+        if (freeSlotNumber == -1)
+        {
+            return false;
+        }
+        _inventory.SetValue(item, freeSlotNumber);
+        InventorySlots.TakeSlot(freeSlotNumber, item);
+
+        return true;
+    }
+}
