@@ -1,0 +1,4 @@
+public interface ITakable
+{
+    void Take();
+}

@@ -1,0 +1,10 @@
+// Plain stand-in for the Unity engine.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class CreateAssetMenuAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Plain stand-in for the Unity engine.
+namespace UnityEngine
+{
+    public enum ForceMode2D
+    {
+        Force,
+        Impulse
+    }
+}

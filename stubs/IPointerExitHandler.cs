@@ -1,0 +1,8 @@
+// Plain stand-in for the Unity engine.
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerExitHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+}

@@ -1,0 +1,7 @@
+// Plain stand-in for the Unity engine.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Plain stand-in for the Unity engine: a named placeholder asset.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+    }
+}
