@@ -109,7 +109,7 @@ public static class Commands
 
     private static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-    private static bool OnOff(string word) => word == "on" || (word == "off" ? false : throw new FormatException());
+    private static bool OnOff(string word) => word == "on" ? true : word == "off" ? false : throw new FormatException();
 
     private static string Show()
     {

@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public override string ToString() => name;
-
         public static GameObject Instantiate(GameObject original) => Engine.Copy(original, null);
 
         public static GameObject Instantiate(GameObject original, Transform parent) => Engine.Copy(original, parent);

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Physics2D
     {
-        public const float Gravity = -9.81f;
+        private const float Gravity = -9.81f;
 
         public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask) =>
             Solid(layerMask).FirstOrDefault(c => c.bounds.Intersects(new Bounds(point, size)));
@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D body in Engine.Components.OfType<Rigidbody2D>().Where(b => b.gameObject.activeInHierarchy).ToList())
             {
-                body.velocity.y += Gravity * body.gravityScale * Engine.DeltaTime;
+                body.velocity.y += Gravity * Engine.DeltaTime;
                 body.transform.position += (Vector3)(body.velocity * Engine.DeltaTime);
                 Collider2D own = body.gameObject.Components.OfType<Collider2D>().FirstOrDefault(c => !c.isTrigger);
                 foreach (Collider2D ground in Engine.Colliders().Where(c => !c.isTrigger && !c.GetComponentInParent<Rigidbody2D>()))

@@ -4,10 +4,10 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
-        public float gravityScale = 1;
 
-        public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Engine.DeltaTime) / mass);
+        /// <summary>
+        /// Only impulses are modelled, on a body of mass 1.
+        /// </summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 }
