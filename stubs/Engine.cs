@@ -95,7 +95,7 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<Collider2D> Colliders() =>
+        internal static List<Collider2D> Colliders() =>
             Components.OfType<Collider2D>().Where(c => c.gameObject.activeInHierarchy).ToList();
 
         internal static void Log(Exception e) => Console.WriteLine(e);
@@ -238,8 +238,12 @@ namespace UnityEngine
         private static void Hover()
         {
             Camera camera = Camera.main;
-            Vector3 point = camera ? camera.ScreenToWorldPoint(Input.mousePosition) : Vector3.zero;
-            List<Collider2D> now = camera ? Colliders().Where(c => c.bounds.Contains(point)).ToList() : new List<Collider2D>();
+            var now = new List<Collider2D>();
+            if (camera)
+            {
+                Vector3 point = camera.ScreenToWorldPoint(Input.mousePosition);
+                now.AddRange(Colliders().Where(c => c.bounds.Contains(point)));
+            }
             foreach (Collider2D left in _hovered.Except(now).Where(c => c))
             {
                 left.gameObject.SendMessage("OnMouseExit");
@@ -257,7 +261,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Touch()
         {
-            List<Collider2D> all = Colliders().ToList();
+            List<Collider2D> all = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
             {

@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine: boxes, gravity, landing on static colliders, and queries that see non-trigger colliders.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -36,12 +37,13 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate()
         {
+            List<Collider2D> grounds = Engine.Colliders().Where(c => !c.isTrigger && !c.GetComponentInParent<Rigidbody2D>()).ToList();
             foreach (Rigidbody2D body in Engine.Components.OfType<Rigidbody2D>().Where(b => b.gameObject.activeInHierarchy).ToList())
             {
                 body.velocity.y += Gravity * Engine.DeltaTime;
                 body.transform.position += (Vector3)(body.velocity * Engine.DeltaTime);
                 Collider2D own = body.gameObject.Components.OfType<Collider2D>().FirstOrDefault(c => !c.isTrigger);
-                foreach (Collider2D ground in Engine.Colliders().Where(c => !c.isTrigger && !c.GetComponentInParent<Rigidbody2D>()))
+                foreach (Collider2D ground in grounds)
                 {
                     if (own && body.velocity.y <= 0 && own.bounds.Intersects(ground.bounds))
                     {
@@ -53,7 +55,7 @@ namespace UnityEngine
             Engine.Touch();
         }
 
-        private static System.Collections.Generic.IEnumerable<Collider2D> Solid(int layerMask) =>
+        private static IEnumerable<Collider2D> Solid(int layerMask) =>
             Engine.Colliders().Where(c => !c.isTrigger && (layerMask & 1 << c.gameObject.layer) != 0);
 
         private static bool Slab(float origin, float direction, float min, float max, ref float near, ref float far)
