@@ -67,10 +67,7 @@ public class InventorySlots : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        if (!_selectedSlot)
-        {
-            ChangeBorder(_base);
-        }
+        ChangeBorder(_selectedSlot ? _selected : _base);
         PlayerInput.CanFireNow(true);
     }
 

@@ -60,14 +60,16 @@ public class VisualHandler : MonoBehaviour
 
     public void ChangeFromInventory(int number)
     {
-        // An out-of-range index passes null, which makes GetVisualsFromName throw on name.Equals.
+        // An out-of-range index passes null, which matches no visual, so the outfit stays.
         SetVisual(number >= 0 && number < _visuals.Length ? _visuals[number].name : null);
     }
 
     public void SetVisual(string name)
     {
-        // Selecting the visual that is already current does nothing, so no reset event is fired.
-        if (_currentVisual.name == name)
+        Visuals visual = GetVisualsFromName(name);
+        // Selecting the visual that is already current, or a name not in the list, does nothing,
+        // so no reset event is fired.
+        if (_currentVisual.name == name || visual == null)
         {
             return;
         }
@@ -83,7 +85,7 @@ public class VisualHandler : MonoBehaviour
 
         currentSceneObject.SetActive(false);
 
-        _currentVisual = GetVisualsFromName(name);
+        _currentVisual = visual;
 
         GetSceneObject(_currentVisual.name).SetActive(true);
 
@@ -96,7 +98,7 @@ public class VisualHandler : MonoBehaviour
     {
         foreach (var visual in _visuals)
         {
-            if (name.Equals(visual.name))
+            if (visual.name == name)
             {
                 return visual;
             }

@@ -208,6 +208,8 @@ public class GameTests
         Run("fire off", "slot 3 click");
         Assert.Equal(_selected, Border(3));
         Assert.Equal(_base, Border(0));
+        Run("slot 3 enter", "slot 3 exit");
+        Assert.Equal(_selected, Border(3));
         Assert.Equal(3, InventorySlots.CurrentSelectedNumber);
         Assert.Equal("Empty", Outfit);
     }
@@ -233,7 +235,10 @@ public class GameTests
     {
         Run("outfit 2");
         Assert.Equal("Bat", Outfit);
-        Assert.Contains("NullReferenceException", Run("outfit 9"));
+        Assert.Equal("", Run("outfit 9"));
+        Assert.Equal("Bat", Outfit);
+        Run("outfit 1");
+        Assert.Equal("Pistol", Outfit);
     }
 
     [Fact]
