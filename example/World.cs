@@ -135,7 +135,7 @@ public static class World
         GameObject canvas = new GameObject("Canvas");
         canvas.AddComponent<MainCanvas>();
         canvas.AddComponent<Inventory>();
-        for (int i = 0; i < InventorySlots.InventorySlotsLenght; i++)
+        for (int i = 0; i < InventorySlots.InventorySlotsLength; i++)
         {
             GameObject slot = Child(Child(canvas, i.ToString(), i, 0), "Slot", 0, 0);
             slot.AddComponent<Image>();

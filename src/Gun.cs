@@ -31,10 +31,10 @@ public class Gun : MonoBehaviour
             hit.collider.GetComponent<IDamageable>()
                 .TakeDamage(transform.position, _damageAmount, _knockbackThrust);
         }
-        _shootCoroutine = StartCoroutine(ShootCDCorutine());
+        _shootCoroutine = StartCoroutine(ShootCDCoroutine());
     }
 
-    private IEnumerator ShootCDCorutine()
+    private IEnumerator ShootCDCoroutine()
     {
         yield return new WaitForSeconds(_shootCD);
         _shootCoroutine = null;

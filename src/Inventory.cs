@@ -10,7 +10,7 @@ public class Inventory : MonoBehaviour
 
     private static Visuals[] _inventory = new Visuals[8];
 
-    private static GameObject _takableObgects;
+    private static GameObject _takableObjects;
 
     private static Visuals _empty;
 
@@ -32,9 +32,9 @@ public class Inventory : MonoBehaviour
         }
     }
 
-    public static void SetTakable(GameObject takableObgect)
+    public static void SetTakable(GameObject takableObject)
     {
-        _takableObgects = takableObgect;
+        _takableObjects = takableObject;
     }
 
     public static void Remove()
@@ -49,7 +49,7 @@ public class Inventory : MonoBehaviour
         }
         _inventory.SetValue(_empty, numberOfRemoveItem);
         InventorySlots.ReleaseSlot(numberOfRemoveItem);
-        visual.GetGunPrefab(PlayerController.Instance.transform, _takableObgects);
+        visual.GetGunPrefab(PlayerController.Instance.transform, _takableObjects);
     }
 
     public static bool Add(Visuals item)

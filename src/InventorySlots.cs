@@ -10,9 +10,9 @@ using UnityEngine.UI;
 /// </summary>
 public class InventorySlots : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler
 {
-    public static int InventorySlotsLenght = 8;
+    public static int InventorySlotsLength = 8;
 
-    public static InventorySlots[] InventorySlotsList = new InventorySlots[InventorySlotsLenght];
+    public static InventorySlots[] InventorySlotsList = new InventorySlots[InventorySlotsLength];
 
     public static int CurrentSelectedNumber = 0;
     List<Image> _border;
@@ -130,6 +130,6 @@ public class InventorySlots : MonoBehaviour, IPointerEnterHandler, IPointerExitH
     {
         // Adding the length before the modulo keeps the index non-negative: from slot 0 with next
         // = -1, (0 - 1 + 8) % 8 = 7.
-        InventorySlotsList[(CurrentSelectedNumber + next + InventorySlotsLenght) % InventorySlotsLenght].Select();
+        InventorySlotsList[(CurrentSelectedNumber + next + InventorySlotsLength) % InventorySlotsLength].Select();
     }
 }

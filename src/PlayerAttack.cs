@@ -45,11 +45,11 @@ public class PlayerAttack : MonoBehaviour
         // during that time are dropped.
         if (_attackCoroutine == null)
         {
-            _attackCoroutine = StartCoroutine(AttackingCorutine());
+            _attackCoroutine = StartCoroutine(AttackingCoroutine());
         }
     }
 
-    private IEnumerator AttackingCorutine()
+    private IEnumerator AttackingCoroutine()
     {
         _animation.Attack(1);
         yield return new WaitForSeconds(_timeToAttack);
@@ -57,10 +57,10 @@ public class PlayerAttack : MonoBehaviour
         _animation.Attack(0);
         // The cooldown keeps _attackCoroutine set until it ends, so the next swing can start
         // _timeToAttack + _attackCD after this one, 1.1 s with the defaults.
-        StartCoroutine(AttackCDCorutine());
+        StartCoroutine(AttackCDCoroutine());
     }
 
-    private IEnumerator AttackCDCorutine()
+    private IEnumerator AttackCDCoroutine()
     {
         yield return new WaitForSeconds(_attackCD);
         _attackCoroutine = null;

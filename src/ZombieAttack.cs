@@ -38,10 +38,10 @@ public class ZombieAttack : MonoBehaviour
     {
         if (_attackCoroutine == null)
         {
-            _attackCoroutine = StartCoroutine(AttackingCorutine());
+            _attackCoroutine = StartCoroutine(AttackingCoroutine());
         }
     }
-    private IEnumerator AttackingCorutine()
+    private IEnumerator AttackingCoroutine()
     {
         // The delay comes before the animation here, unlike the player's swing.
         yield return new WaitForSeconds(_timeToAttack);
@@ -49,10 +49,10 @@ public class ZombieAttack : MonoBehaviour
         CheckPlayerInCollider();
         // The attack animation stays on through the whole cooldown and is cleared only when the
         // cooldown ends.
-        StartCoroutine(AttackCDCorutine());
+        StartCoroutine(AttackCDCoroutine());
     }
 
-    private IEnumerator AttackCDCorutine()
+    private IEnumerator AttackCDCoroutine()
     {
         yield return new WaitForSeconds(_attackCD);
         _animation.Attack(0);

@@ -86,10 +86,10 @@ public class ZombieController : MonoBehaviour
     {
         if (_stopMovingCoroutine == null)
         {
-            _stopMovingCoroutine = StartCoroutine(StopMovindCoroutine());
+            _stopMovingCoroutine = StartCoroutine(StopMovingCoroutine());
         }
     }
-    private IEnumerator StopMovindCoroutine()
+    private IEnumerator StopMovingCoroutine()
     {
         // The direction is saved and restored, so a second pause started while the first is
         // running would save zero; the null-check prevents this.

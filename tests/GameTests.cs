@@ -170,7 +170,7 @@ public class GameTests
     [Fact]
     public void NoNinthItemIsTaken()
     {
-        for (int i = 0; i < InventorySlots.InventorySlotsLenght; i++)
+        for (int i = 0; i < InventorySlots.InventorySlotsLength; i++)
         {
             Inventory.Add(World.Visuals("Bat"));
         }
