@@ -49,7 +49,7 @@ public class Inventory : MonoBehaviour
         }
         _inventory.SetValue(_empty, numberOfRemoveItem);
         InventorySlots.ReleaseSlot(numberOfRemoveItem);
-        visual.GetGunPrefab(PlayerController.Instance.transform, _takableObjects);
+        visual.InstantiateGunPrefab(PlayerController.Instance.transform, _takableObjects);
     }
 
     public static bool Add(Visuals item)

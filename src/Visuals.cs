@@ -16,9 +16,9 @@ public class Visuals : ScriptableObject
     }
 
     /// <summary>
-    /// Despite the name, this creates and parents a new gun object and does not return it.
+    /// The copy is named after the visual, because a pickup's name is the key that takes it back.
     /// </summary>
-    public void GetGunPrefab(Transform playerTransform, GameObject grid)
+    public void InstantiateGunPrefab(Transform playerTransform, GameObject grid)
     {
         GameObject newPrefab = Instantiate(GunPrefab);
         newPrefab.name = Name;
