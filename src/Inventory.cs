@@ -8,7 +8,7 @@ public class Inventory : MonoBehaviour
 {
     public static string _emptyName = "Empty";
 
-    private static Visuals[] _inventory = new Visuals[8];
+    private static Visuals[] _inventory = new Visuals[InventorySlots.InventorySlotsLength];
 
     private static GameObject _takableObjects;
 
@@ -47,7 +47,7 @@ public class Inventory : MonoBehaviour
         {
             return;
         }
-        _inventory.SetValue(_empty, numberOfRemoveItem);
+        _inventory[numberOfRemoveItem] = _empty;
         InventorySlots.ReleaseSlot(numberOfRemoveItem);
         visual.InstantiateGunPrefab(PlayerController.Instance.transform, _takableObjects);
     }
@@ -60,7 +60,7 @@ public class Inventory : MonoBehaviour
         {
             return false;
         }
-        _inventory.SetValue(item, freeSlotNumber);
+        _inventory[freeSlotNumber] = item;
         InventorySlots.TakeSlot(freeSlotNumber, item);
 
         return true;

@@ -44,7 +44,7 @@ public class InventorySlots : MonoBehaviour, IPointerEnterHandler, IPointerExitH
         _name = "Empty";
 
         _selectedSlot = false;
-        InventorySlotsList.SetValue(this, _number);
+        InventorySlotsList[_number] = this;
         _border = GetComponentsInChildren<Image>().ToList();
         // GetComponentsInChildren includes this object's own Image, so it is removed to leave only
         // the border images.

@@ -99,8 +99,7 @@ public class PlayerController : MonoBehaviour
     {
         // Only the horizontal velocity is replaced, so gravity and jump impulses keep their effect
         // on y.
-        Vector2 movementForce = new Vector2(direction, _rigidbody.velocity.y);
-        _rigidbody.velocity = movementForce;
+        _rigidbody.velocity = new Vector2(direction, _rigidbody.velocity.y);
     }
 
     private void MovingAnimation()
@@ -131,7 +130,7 @@ public class PlayerController : MonoBehaviour
 
     public bool CheckGrounded()
     {
-        return Physics2D.OverlapBox(_feetTransform.position, _gruondCheck, 0, _groundMask) ? true : false;
+        return Physics2D.OverlapBox(_feetTransform.position, _gruondCheck, 0, _groundMask) != null;
     }
 
     private void ResetAnimation()
@@ -156,7 +155,7 @@ public class PlayerController : MonoBehaviour
 
     public void TransformToDoor(Door door)
     {
-        transform.position = new Vector3(door.transform.position.x, door.transform.position.y, door.transform.position.z);
+        transform.position = door.transform.position;
     }
 
     private void HandleSpriteFlip()

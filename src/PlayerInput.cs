@@ -90,14 +90,14 @@ public class PlayerInput : MonoBehaviour
         if (UsableHandler.Instance.CurrentSelectedObject is IUsable usable)
         {
             // An object can be both takable and clickable; in that case Take runs before Click.
-            if (usable is ITakable)
+            if (usable is ITakable takable)
             {
-                ((ITakable)usable).Take();
+                takable.Take();
             }
 
-            if (usable is IClickable)
+            if (usable is IClickable clickable)
             {
-                ((IClickable)usable).Click();
+                clickable.Click();
             }
         }
     }

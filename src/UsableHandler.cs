@@ -6,21 +6,8 @@ public class UsableHandler : MonoBehaviour
     public static UsableHandler Instance => instance;
 
     private IUsable _currentSelectedObject;
-    public IUsable CurrentSelectedObject
-    {
-        // Null while nothing is highlighted.
-        get
-        {
-            if (_currentSelectedObject != null)
-            {
-                return _currentSelectedObject;
-            }
-            else
-            {
-                return null;
-            }
-        }
-    }
+    // Null while nothing is highlighted.
+    public IUsable CurrentSelectedObject => _currentSelectedObject;
 
     private void Awake()
     {

@@ -65,10 +65,8 @@ public class UsableObject : MonoBehaviour, IUsable
 
     public virtual void HighLighting()
     {
-        return;
     }
     public virtual void UnhighLighting()
     {
-        return;
     }
 }

@@ -77,8 +77,7 @@ public class ZombieController : MonoBehaviour
             speed = _moveSpeed;
         }
 
-        Vector2 movementForce = new Vector2(_runDirection.x * speed, _rigidbody.velocity.y);
-        _rigidbody.velocity = movementForce;
+        _rigidbody.velocity = new Vector2(_runDirection.x * speed, _rigidbody.velocity.y);
         SetAnimation();
     }
 
@@ -126,10 +125,8 @@ public class ZombieController : MonoBehaviour
         // right.
         float direction = Mathf.Sign((playerCenter - zombieCenter).x);
 
-        Vector2 newDirection = new Vector2(direction, 0);
-
-        _runDirection = newDirection;
-        transform.localScale = new Vector3(newDirection.x, 1, 1);
+        _runDirection = new Vector2(direction, 0);
+        transform.localScale = new Vector3(direction, 1, 1);
     }
 
     private void SetAnimation()
